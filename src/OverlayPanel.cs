@@ -109,12 +109,12 @@ namespace Taldanor
 				{
 					// The parent is read back from the window each tick rather than stored, so the
 					// panel follows whatever window it currently belongs to.
-					int haddleOfParent=GetParent(base.Handle.ToInt32());
+					int handleOfParent=GetParent(base.Handle.ToInt32());
 
 					RECT rectangleOfParent=new RECT();
 					// Client coordinates always start at (0,0), so Right and Bottom are the client
 					// width and height, and Location (0,0) is the top-left corner.
-					GetClientRect(haddleOfParent,ref rectangleOfParent);
+					GetClientRect(handleOfParent,ref rectangleOfParent);
 
 					if(this.Dock == System.Windows.Forms.DockStyle.Fill)
 					{
